@@ -967,6 +967,7 @@ public class UICtrlGame : UICtrlBase
         EventDispatcher.RemoveListener<string, int>(GlobalEventsName.Events_Receive_OnAddBubbleEvent, OnAddBubbleEvent);
         EventDispatcher.RemoveListener(GlobalEventsName.Events_Receive_OnLuckyBagEvent, OnReceiveLuckyBagEvent);
         EventDispatcher.RemoveListener<double>(GlobalEventsName.Events_Receive_RefreshRedPacketValue, RefreshRedPacketValue);
+        EventDispatcher.RemoveListener(GlobalEventsName.Events_Receive_OnGetSoundConfigEvent, OnGetSoundConfig);
         EventDispatcher.RemoveListener(GlobalEventsName.Events_Receive_OnGetRankInfoEvent, OnReceiveRankSystemEvent);
 
         EventDispatcher.RemoveListener(GlobalEventsName.Events_Receive_OnRefreshDailyChestEvent, OnRefreshDailyChestEvent);

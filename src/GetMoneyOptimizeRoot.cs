@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GetMoneyOptimizeRoot : MonoBehaviour
+{
+    public void Init()
+    {
+    }
+
+    public void OnQuit()
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HeadLevelRoot : MonoBehaviour
+{
+    public void OnInit()
+    {
+    }
+
+    public void OnQuit()
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SerialPiecesRoot : MonoBehaviour
+{
+    public void Init()
+    {
+    }
+
+    public void Quit()
+    {
+    }
+}
