@@ -12,13 +12,6 @@ using Random = System.Random;
 /// </summary>
 public class UICtrlGame : UICtrlBase
 {
-    /// <summary>
-    /// These dimensions size the placeholder texture created before a downloaded head image
-    /// replaces it.
-    /// </summary>
-    private int m_headWidth = 88;
-    private int m_headHeight = 88;
-
     private Color DEFAULT_SCORE_OUTLINE_COLOR = new Color(0.97f, 0.85f, 0.43f, 0.76f);
     private Color STYLE2_SCORE_OUTLINE_COLOR = new Color(0.82f, 0.14f, 0f, 0.76f);
 
@@ -608,11 +601,11 @@ public class UICtrlGame : UICtrlBase
         request.downloadHandler = texDl;
         yield return request.SendWebRequest();
 
-        // Only a network error is checked. On success, the downloaded texture replaces the one
-        // created just before it and is shown with a full white tint.
+        // Only a network error is checked. On success, the downloaded texture is kept and shown
+        // with a full white tint. If reading it throws, the field stays null, so the catch block
+        // in OnGetGameStatus downloads it again.
         if (!request.isNetworkError)
         {
-            this.m_curUserHeadIcon = new Texture2D(this.m_headWidth, this.m_headHeight);
             this.m_curUserHeadIcon = texDl.texture;
 
             this.HeadImg.texture = this.m_curUserHeadIcon;
