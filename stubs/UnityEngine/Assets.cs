@@ -88,10 +88,6 @@ namespace UnityEngine
     {
         internal byte[] m_data;
 
-        public Texture2D(int width, int height)
-        {
-        }
-
         public byte[] GetRawTextureData()
         {
             return m_data;

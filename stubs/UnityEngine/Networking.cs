@@ -59,7 +59,7 @@ namespace UnityEngine.Networking
                 {
                     throw new InvalidOperationException("The download gave no texture data.");
                 }
-                return new Texture2D(0, 0) { m_data = m_data };
+                return new Texture2D { m_data = m_data };
             }
         }
     }
