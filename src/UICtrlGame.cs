@@ -565,11 +565,11 @@ public class UICtrlGame : UICtrlBase
         if (!(string.IsNullOrEmpty(headImageUrl)) && null == m_curUserHeadIcon)
         {
             InterceptableEnumerator download = new InterceptableEnumerator(DownLoadHeadIcon(headImageUrl));
-            // A thrown exception calls OnGetGameStatus again, which starts a fresh download for as
-            // long as the texture is still missing.
+            // A thrown exception starts the download once more. If that one throws as well, the
+            // next game status update downloads it again, as the texture is still missing.
             download.RegisterCatchBlock((Exception e) =>
             {
-                OnGetGameStatus();
+                AppFacade.Instance.StartCoroutine(new InterceptableEnumerator(DownLoadHeadIcon(headImageUrl)));
             });
             AppFacade.Instance.StartCoroutine(download);
         }
@@ -596,22 +596,23 @@ public class UICtrlGame : UICtrlBase
     /// </summary>
     private IEnumerator DownLoadHeadIcon(string url)
     {
-        UnityWebRequest request = new UnityWebRequest(url);
-        DownloadHandlerTexture texDl = new DownloadHandlerTexture(true);
-        request.downloadHandler = texDl;
-        yield return request.SendWebRequest();
-
-        // Only a network error is checked. On success, the downloaded texture is kept and shown
-        // with a full white tint. If reading it throws, the field stays null, so the catch block
-        // in OnGetGameStatus downloads it again.
-        if (!request.isNetworkError)
+        using (UnityWebRequest request = new UnityWebRequest(url))
         {
-            this.m_curUserHeadIcon = texDl.texture;
+            DownloadHandlerTexture texDl = new DownloadHandlerTexture(true);
+            request.downloadHandler = texDl;
+            yield return request.SendWebRequest();
 
-            this.HeadImg.texture = this.m_curUserHeadIcon;
-            this.HeadImg.color = Color.white;
+            // A network or HTTP error leaves the head as it is. On success, the downloaded texture
+            // is kept and shown with a full white tint. If reading it throws, the field stays null,
+            // so the catch block in OnGetGameStatus downloads it once more.
+            if (!request.isNetworkError && !request.isHttpError)
+            {
+                this.m_curUserHeadIcon = texDl.texture;
+
+                this.HeadImg.texture = this.m_curUserHeadIcon;
+                this.HeadImg.color = Color.white;
+            }
         }
-
     }
 
     public void OnQuitGame()
@@ -647,9 +648,7 @@ public class UICtrlGame : UICtrlBase
                 m_timer = 0f;
                 m_timerSwitch = false;
             }
-            // This timer advances by the fixed step and not by frame time, so its real duration
-            // depends on how often Tick is called.
-            m_timer += Time.fixedDeltaTime;
+            m_timer += Time.deltaTime;
         }
 
         if (m_tasktimerSwitch)
@@ -663,7 +662,7 @@ public class UICtrlGame : UICtrlBase
                 m_tasktimer = 0f;
                 m_tasktimerSwitch = false;
             }
-            m_tasktimer += Time.fixedDeltaTime;
+            m_tasktimer += Time.deltaTime;
         }
 
         if (m_RedPacketRainTimecountSwitch)
@@ -673,7 +672,7 @@ public class UICtrlGame : UICtrlBase
             if (m_RedPacketTotolSeconds >= 0)
             {
                 RedPackageRain_TimeCount_txt.text = TimeUtils.GetFormatCountDownStr(m_RedPacketTotolSeconds);
-                // Frame time is used here, unlike the guide timers above, so this countdown
+                // Frame time is used here, as in the guide timers above, so this countdown
                 // follows real elapsed time.
                 m_RedPacketTotolSeconds -= Time.deltaTime;
             }
@@ -863,7 +862,8 @@ public class UICtrlGame : UICtrlBase
 
     public void OnRedPacketGuide()
     {
-        // This guide can arrive before OnEnterGame, so the notch shift is applied here as well.
+        // This guide can arrive before OnEnterGame, so the notch shift and the top background's
+        // sizing are applied here as well.
         // The same flag keeps it from being applied twice.
         if (!m_isAlreadyAdapt)
         {
@@ -877,6 +877,8 @@ public class UICtrlGame : UICtrlBase
                 LayoutRebuilder.ForceRebuildLayoutImmediate(MiddleGroup_rect);
                 m_isFirstLaunch = false;
             }
+            TopBG_img.SetNativeSize();
+            TopBG_rect.anchoredPosition = Vector2.zero;
             m_isAlreadyAdapt = true;
         }
         // The guide is placed over the withdraw button in RootRect space, so the adaptation above

@@ -167,7 +167,7 @@ public class JobTests : ScreenTest
         Assert.True(Game.NewuserWelfareGuide_ani.IsPlaying("Anim_UI_NewerWelfareGuideImg_open"));
         Notify(E.Events_CloseGuide);
         Assert.True(Game.NewuserWelfareGuide_ani.IsPlaying("Anim_UI_NewerWelfareGuideImg_close"));
-        Frames(50);
+        Frames(9);
         Assert.True(Game.NewuserWelfareGuideRoot_obj.activeSelf);
         Frames(2);
         Assert.False(Game.NewuserWelfareGuideRoot_obj.activeSelf);
@@ -179,7 +179,7 @@ public class JobTests : ScreenTest
         Game.NewuserWelfare.onClick.Invoke();
         Game.NewuserWelfare.onClick.Invoke();
         Assert.Empty(Native);
-        Frames(52);
+        Frames(11);
         Assert.False(Game.NewuerWelfareTaskRoot_obj.activeSelf);
         Game.NewuserWelfare.onClick.Invoke();
         Assert.Equal(new[] { "GoToNewUserWelfarePage()", "GoToNewUserWelfarePage()" }, Native);

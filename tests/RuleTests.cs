@@ -125,11 +125,18 @@ public class RuleTests : ScreenTest
     }
 
     [Fact]
-    public void HeadDownloadIsRetriedAfterAThrownError()
+    public void HeadDownloadErrorWaitsForTheNextGameStatus()
     {
         using (HeadServer server = new HeadServer(500))
         {
+            User.Instance.GuideType = ENGuideType.enGetMoney;
             User.Instance.GameStatusData = new GameStatusData { head_image_url = server.Url };
+            Notify(E.Events_Receive_GameStatus);
+            FramesUntil(() => server.Requests == 1);
+            System.Threading.Thread.Sleep(300);
+            Frames(2);
+            Assert.Null(Game.HeadImg.texture);
+            Assert.Equal(new[] { "ShowWithdrawGuideSuccess()" }, Native);
             Notify(E.Events_Receive_GameStatus);
             FramesUntil(() => Game.HeadImg.texture != null);
             Assert.Equal(2, server.Requests);

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private static readonly HttpClient s_client = new HttpClient();
         private readonly string m_url;
@@ -18,6 +18,7 @@ namespace UnityEngine.Networking
 
         public DownloadHandler downloadHandler { get; set; }
         public bool isNetworkError { get; private set; }
+        public bool isHttpError { get; private set; }
 
         public AsyncOperation SendWebRequest()
         {
@@ -30,12 +31,18 @@ namespace UnityEngine.Networking
             {
                 HttpResponseMessage response = await s_client.GetAsync(m_url);
                 byte[] data = await response.Content.ReadAsByteArrayAsync();
-                downloadHandler.m_data = response.IsSuccessStatusCode ? data : null;
+                isHttpError = !response.IsSuccessStatusCode;
+                downloadHandler.m_data = isHttpError ? null : data;
             }
             catch (HttpRequestException)
             {
                 isNetworkError = true;
             }
+        }
+
+        /// <summary>Nothing native is held here, so there is nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 
