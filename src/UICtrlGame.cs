@@ -307,7 +307,7 @@ public class UICtrlGame : UICtrlBase
 
     #region 红包雨逻辑
     private bool m_RedPacketRainTimecountSwitch = false;
-    private double m_RedPacketTotolSeconds = 0;
+    private double m_RedPacketTotalSeconds = 0;
     #endregion
 
     private bool m_bonusDogsSwitch = false;
@@ -669,12 +669,12 @@ public class UICtrlGame : UICtrlBase
         {
             // The countdown shows whole remaining time while it is at or above 0. The first tick
             // below 0 ends the rain countdown and tells the native side it has finished.
-            if (m_RedPacketTotolSeconds >= 0)
+            if (m_RedPacketTotalSeconds >= 0)
             {
-                RedPackageRain_TimeCount_txt.text = TimeUtils.GetFormatCountDownStr(m_RedPacketTotolSeconds);
+                RedPackageRain_TimeCount_txt.text = TimeUtils.GetFormatCountDownStr(m_RedPacketTotalSeconds);
                 // Frame time is used here, as in the guide timers above, so this countdown
                 // follows real elapsed time.
-                m_RedPacketTotolSeconds -= Time.deltaTime;
+                m_RedPacketTotalSeconds -= Time.deltaTime;
             }
             else
                 OnRedPackageTimeOver();
@@ -1054,7 +1054,7 @@ public class UICtrlGame : UICtrlBase
         {
             RedPackageRain_TimeCount_obj.SetActive(true);
             RedPackageRain_ReceiveSignal_obj.SetActive(false);
-            m_RedPacketTotolSeconds = totalSeconds;
+            m_RedPacketTotalSeconds = totalSeconds;
             m_RedPacketRainTimecountSwitch = true;
         }
         else
@@ -1087,7 +1087,7 @@ public class UICtrlGame : UICtrlBase
     {
         RedPackageRain_TimeCount_obj.SetActive(false);
         RedPackageRain_ReceiveSignal_obj.SetActive(true);
-        m_RedPacketTotolSeconds = 0;
+        m_RedPacketTotalSeconds = 0;
         m_RedPacketRainTimecountSwitch = false;
         AndroidManager.RedPacketRainComplete();
     }
@@ -1834,10 +1834,10 @@ public class UICtrlGame : UICtrlBase
             case GestureGuidanceEnum.Lottery:
                 if (LotteryBtn_rect != null)
                 {
-                    Vector3 boxPos = Utils.Get2DRectPos(RootRect, LotteryBtn_rect);
+                    Vector3 lotteryPos = Utils.Get2DRectPos(RootRect, LotteryBtn_rect);
                     if (m_gestureGuidance != null)
                     {
-                        m_gestureGuidance.ShowHand(boxPos, data);
+                        m_gestureGuidance.ShowHand(lotteryPos, data);
                     }
                 }
                 break;
@@ -1895,19 +1895,19 @@ public class UICtrlGame : UICtrlBase
 
         if(GetMoneyMono != null)
         {
-            int totolValue;
+            int totalValue;
             int oriValue;
             // The coin counter text is the base for the new total. If it cannot be parsed as an
             // int, the reward alone becomes the count.
             if (int.TryParse(GetMoneyMono.CoinCount_txt.text, out oriValue))
             {
-                totolValue = oriValue + rewardValue;
+                totalValue = oriValue + rewardValue;
             }
             else
             {
-                totolValue = rewardValue;
+                totalValue = rewardValue;
             }
-            GetMoneyMono.SetCurrencyCount(totolValue, CurrencyType.Coin);
+            GetMoneyMono.SetCurrencyCount(totalValue, CurrencyType.Coin);
         }
     }
 
@@ -2000,19 +2000,19 @@ public class UICtrlGame : UICtrlBase
             return;
         }
         CoinCardCountChangeEventData data = User.Instance.CoinCardCountChangeEventData;
-        int realCount = data.coin_card_count;
+        int eventCount = data.coin_card_count;
         // The count shown is the native layer's current count. The event count only decides
         // whether the fly animation plays first, and the text is updated when it ends.
-        int realCount2 = AndroidManager.GetCurrentCoinCardCount();
-        if (realCount <= 0)
+        int currentCount = AndroidManager.GetCurrentCoinCardCount();
+        if (eventCount <= 0)
         {
-            CardCount_txt.text = "×" + realCount2;
+            CardCount_txt.text = "×" + currentCount;
         }
         else
         {
             FlyCardMono?.PlayCardAnim(data, () => 
             {
-                CardCount_txt.text = "×" + realCount2;
+                CardCount_txt.text = "×" + currentCount;
             }, Utils.Get2DRectPos(RootRect, CardEndPos_rect));
         }
     }
@@ -2070,9 +2070,9 @@ public class UICtrlGame : UICtrlBase
         if(User.Instance.GuideType == ENGuideType.enNone)
         {
             User.Instance.GuideType = ENGuideType.en_GoldCard;
-            RectTransform destVect = (GoldCardMono == null) ? null : GoldCardMono.GetRect();
+            RectTransform destRect = (GoldCardMono == null) ? null : GoldCardMono.GetRect();
             UIManager.Instance.OpenUI<UICtrlGuide>
-                (destVect == null ? Vector3.zero : Utils.Get2DRectPos(RootRect, destVect), User.Instance.GuideType, false);
+                (destRect == null ? Vector3.zero : Utils.Get2DRectPos(RootRect, destRect), User.Instance.GuideType, false);
         }
     }
     #endregion
