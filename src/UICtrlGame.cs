@@ -169,8 +169,8 @@ public class UICtrlGame : UICtrlBase
     public Image WeakHand_img;
     public Animation WeakHand_ani;
 
-    private UnityEngine.Color m_emptyColor = new UnityEngine.Color(1, 1, 1, 0f);
-    private UnityEngine.Color m_fullColor = new UnityEngine.Color(1, 1, 1, 1);
+    private Color m_emptyColor = new Color(1, 1, 1, 0f);
+    private Color m_fullColor = new Color(1, 1, 1, 1);
     #endregion
 
     #region 气泡提示逻辑
@@ -257,7 +257,7 @@ public class UICtrlGame : UICtrlBase
     public UIBubbleFragmentRoot UIBubbleFragmentMono;
     public SerialPiecesRoot SerialPiecesMono;
 
-    private UnityEngine.Vector2 Symbol_Normal_V2 = new UnityEngine.Vector2(0, 18);
+    private Vector2 Symbol_Normal_V2 = new Vector2(0, 18);
     /// <summary>
     /// These three widths split the score bar into one-, two- and three-star segments. They must
     /// add up to 1 so the bar is exactly full at the third threshold.
@@ -562,7 +562,7 @@ public class UICtrlGame : UICtrlBase
         string headImageUrl = User.Instance.GameStatusData.head_image_url;
 
         // texture取不到, 每次都会创建一个新的下载
-        if (!(string.IsNullOrEmpty(headImageUrl)) && null == m_curUserHeadIcon)
+        if (!string.IsNullOrEmpty(headImageUrl) && null == m_curUserHeadIcon)
         {
             InterceptableEnumerator download = new InterceptableEnumerator(DownLoadHeadIcon(headImageUrl));
             // A thrown exception starts the download once more. If that one throws as well, the
@@ -607,10 +607,10 @@ public class UICtrlGame : UICtrlBase
             // so the catch block in OnGetGameStatus downloads it once more.
             if (!request.isNetworkError && !request.isHttpError)
             {
-                this.m_curUserHeadIcon = texDl.texture;
+                m_curUserHeadIcon = texDl.texture;
 
-                this.HeadImg.texture = this.m_curUserHeadIcon;
-                this.HeadImg.color = Color.white;
+                HeadImg.texture = m_curUserHeadIcon;
+                HeadImg.color = Color.white;
             }
         }
     }
@@ -1227,20 +1227,20 @@ public class UICtrlGame : UICtrlBase
             // StarScoreList[1] and StarScoreList[2] already scored. With scale 0.35/0.3/0.35,
             // thresholds 100/200/400 and a score of 300, progress is 0.35 + 0.3 + 0.35 * (100 /
             // 200) = 0.825.
-            progress = m_oneStarScoreScale + m_twoStarScoreScale + m_threeStarScoreScale * (((float)LevelManager.Instance.CurLevelCore - (float)LevelManager.Instance.StarScoreList[1]) / ((float)LevelManager.Instance.StarScoreList[2] - (float)LevelManager.Instance.StarScoreList[1]));
+            progress = m_oneStarScoreScale + m_twoStarScoreScale + m_threeStarScoreScale * (((float)LevelManager.Instance.CurLevelCore - LevelManager.Instance.StarScoreList[1]) / ((float)LevelManager.Instance.StarScoreList[2] - LevelManager.Instance.StarScoreList[1]));
         }
         else if (starLevel >= 1)
         {
             // With one star, the bar fills the middle 0.3 by the share of the gap between
             // StarScoreList[0] and StarScoreList[1]. With thresholds 100/200 and a score of 150,
             // progress is 0.35 + 0.3 * 0.5 = 0.5.
-            progress = m_oneStarScoreScale + m_twoStarScoreScale * (((float)LevelManager.Instance.CurLevelCore - (float)LevelManager.Instance.StarScoreList[0]) / ((float)LevelManager.Instance.StarScoreList[1] - (float)LevelManager.Instance.StarScoreList[0]));
+            progress = m_oneStarScoreScale + m_twoStarScoreScale * (((float)LevelManager.Instance.CurLevelCore - LevelManager.Instance.StarScoreList[0]) / ((float)LevelManager.Instance.StarScoreList[1] - LevelManager.Instance.StarScoreList[0]));
         }
         else if (starLevel >= 0)
         {
             // Below the first star, the bar fills the first 0.35 as a share of StarScoreList[0].
             // With a threshold of 100 and a score of 40, progress is 0.35 * 0.4 = 0.14.
-            progress = m_oneStarScoreScale * ((float)LevelManager.Instance.CurLevelCore / (float)LevelManager.Instance.StarScoreList[0]);
+            progress = m_oneStarScoreScale * ((float)LevelManager.Instance.CurLevelCore / LevelManager.Instance.StarScoreList[0]);
         }
 
         // The score can run past the last threshold, so progress is capped at 1 here. Once it
@@ -1298,12 +1298,9 @@ public class UICtrlGame : UICtrlBase
 
     public void OnShowWeakGuide(ENGuideType type, Vector2 pos = default)
     {
-        // 基础值
-        int _realType = (int)type;
-
         // Weak guide types start at 100. Lower values are strong guides and are ignored here, and
         // the value minus 100 is the index reported to the native side.
-        if (_realType < 100)
+        if (type < ENGuideType.enWeak_Destory)
         {
             return;
         }
@@ -1404,7 +1401,7 @@ public class UICtrlGame : UICtrlBase
 
         // Success is reported even when a bubble or quick-coin target was missing and no guide
         // opened.
-        AndroidManager.ShowHandGuideSuccess(_realType - 100);
+        AndroidManager.ShowHandGuideSuccess(type - ENGuideType.enWeak_Destory);
     }
 
 
@@ -1453,8 +1450,8 @@ public class UICtrlGame : UICtrlBase
 
     public void OnShowHandWeakGuide()
     {
-        // This relies on every weak type comparing at or above enWeak_Destory, which the 100
-        // threshold in OnShowWeakGuide also assumes.
+        // This relies on every weak type comparing at or above enWeak_Destory, as the threshold
+        // in OnShowWeakGuide also does.
         if (User.Instance.GuideType < ENGuideType.enWeak_Destory)
         {
             return;
@@ -1544,11 +1541,11 @@ public class UICtrlGame : UICtrlBase
                 LuckyBag_txt.text = string.Format("第{0}/{1}关", lbData.currentLevel, lbData.targetLevel);
                 LuckyBagSlider_img.gameObject.SetActive(true);
                 // The fill is the share of levels done, so 3 of 10 gives 0.3.
-                LuckyBagSlider_img.fillAmount = (float)lbData.currentLevel / (float)lbData.targetLevel;
+                LuckyBagSlider_img.fillAmount = (float)lbData.currentLevel / lbData.targetLevel;
             }
             else
             {
-                LuckyBag_txt.text = string.Format("明日继续");
+                LuckyBag_txt.text = "明日继续";
                 LuckyBagSlider_img.gameObject.SetActive(false);
             }
         }
@@ -1652,7 +1649,7 @@ public class UICtrlGame : UICtrlBase
                 RankSystem_HeadRank_obj.SetActive(true);
             }
 
-            HeadResposeArea_rect.offsetMax = new Vector2(0, 0);
+            HeadResposeArea_rect.offsetMax = Vector2.zero;
 
             RankSystem_HeadRank_txt.text = rankData.rank_name;
 
@@ -1683,7 +1680,7 @@ public class UICtrlGame : UICtrlBase
                 RankSystem_RankSymbol_progress_txt.text = string.Format("{0}/{1}", rankData.current_star_count, rankData.target_star_count);
                 // The star ratio is passed on unguarded, and with a zero target the division gives
                 // infinity or NaN.
-                RankSystem_RankSymbol_sliceProgress.ShowProgress((float)rankData.current_star_count/(float)rankData.target_star_count);
+                RankSystem_RankSymbol_sliceProgress.ShowProgress((float)rankData.current_star_count/rankData.target_star_count);
             }
         }
         else
@@ -1967,7 +1964,7 @@ public class UICtrlGame : UICtrlBase
     {
         // Storage and ingot guides start only when no guide is active or the active one is a weak
         // guide (type 100 or above). They never replace a strong guide.
-        if(User.Instance.GuideType == ENGuideType.enNone || (int)User.Instance.GuideType >= 100)
+        if(User.Instance.GuideType == ENGuideType.enNone || User.Instance.GuideType >= ENGuideType.enWeak_Destory)
         {
             User.Instance.GuideType = ENGuideType.enPiggy;
             UIManager.Instance.OpenUI<UICtrlGuide>(Utils.Get2DRectPos(RootRect, PiggyRoot.PiggyRoot_rect), ENGuideType.enPiggy, 
@@ -1977,7 +1974,7 @@ public class UICtrlGame : UICtrlBase
 
     public void OnShowIngotsWithdrawGuideEvent()
     {
-        if (User.Instance.GuideType == ENGuideType.enNone || (int)User.Instance.GuideType >= 100)
+        if (User.Instance.GuideType == ENGuideType.enNone || User.Instance.GuideType >= ENGuideType.enWeak_Destory)
         {
             User.Instance.GuideType = ENGuideType.enGetMoneyIngots;
             UIManager.Instance.OpenUI<UICtrlGuide>(Utils.Get2DRectPos(RootRect, GetMoneyMono.GetMoneyBtn_rect), ENGuideType.enGetMoneyIngots, false);
