@@ -8,7 +8,7 @@ using E = GlobalEventsName;
 public class JobTests : ScreenTest
 {
     [Fact]
-    public void Job01_OpenRegistersEventsAndTapsAndKeepsRootHidden()
+    public void OpenRegistersEventsAndTapsAndKeepsRootHidden()
     {
         Assert.Same(Game, UIManager.Instance.OpenUI<UICtrlGame>());
         Assert.False(Game.Root.activeSelf);
@@ -21,7 +21,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job02_EnterGameShowsLevelMovesGroupsAndTellsNative()
+    public void EnterGameShowsLevelMovesGroupsAndTellsNative()
     {
         AppFacade.Instance.FlavorId = "shell";
         User.Instance.TopOffset = 30;
@@ -52,7 +52,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job03_GameStatusDownloadsHeadAndShowsLevelAndCoins()
+    public void GameStatusDownloadsHeadAndShowsLevelAndCoins()
     {
         using (HeadServer server = new HeadServer())
         {
@@ -74,7 +74,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job04_ScoreChangeFillsTheBarAndPlaysReachedStars()
+    public void ScoreChangeFillsTheBarAndPlaysReachedStars()
     {
         Notify(E.Events_EnterGame);
         LevelManager.Instance.CurLevelCore = 150;
@@ -87,7 +87,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job05_NextLevelShowsLevelAndOpensPendingWithdrawGuide()
+    public void NextLevelShowsLevelAndOpensPendingWithdrawGuide()
     {
         User.Instance.GuideType = ENGuideType.enGetMoney;
         User.Instance.LoadNextLevelData = new LoadNextLevelData { highest_level = 13 };
@@ -98,7 +98,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job06_CurrencyEventsSetCoinAndIngotCounts()
+    public void CurrencyEventsSetCoinAndIngotCounts()
     {
         EventDispatcher.Notify(E.Events_Receive_RefreshCoinValue, 500L);
         EventDispatcher.Notify(E.Events_OnRefreshIngotsValue, 20L);
@@ -114,7 +114,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job07_TapsGoToNativeAndCheckTheirGestureGuides()
+    public void TapsGoToNativeAndCheckTheirGestureGuides()
     {
         List<int> checks = new List<int>();
         EventDispatcher.AddListener<int>(E.Events_OnGestureGuidanceCheck, checks.Add);
@@ -129,7 +129,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job08_FloatingTreasureBoxShowsAndATapHidesIt()
+    public void FloatingTreasureBoxShowsAndATapHidesIt()
     {
         List<int> checks = new List<int>();
         EventDispatcher.AddListener<int>(E.Events_OnGestureGuidanceCheck, checks.Add);
@@ -144,7 +144,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job09_CashRedPacketShowsItsAmountOrHides()
+    public void CashRedPacketShowsItsAmountOrHides()
     {
         User.Instance.CashRedPacketData = new CashRedPacketData { enabled = true, total = 12.5 };
         Notify(E.Events_Receive_CashRedPacket);
@@ -158,7 +158,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job10_WelfareGuideOpensAndCloseGuideHidesItAfterTheClip()
+    public void WelfareGuideOpensAndCloseGuideHidesItAfterTheClip()
     {
         User.Instance.NewUserWelfarData = new NewUserWelfarData { is_need_guide = true, new_user_welfare_target = 12.9f };
         Notify(E.Events_Receive_NewUserWelfare);
@@ -188,7 +188,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job11_RedPacketRainCountsDownThenSignalsReceive()
+    public void RedPacketRainCountsDownThenSignalsReceive()
     {
         EventDispatcher.Notify(E.Events_Receive_OnRedPacketRain, 2);
         Assert.False(Game.RedPackageRain_ReceiveSignal_obj.activeSelf);
@@ -206,7 +206,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job12_LotteryAndReceiveCoinEntriesFollowTheirEvents()
+    public void LotteryAndReceiveCoinEntriesFollowTheirEvents()
     {
         EventDispatcher.Notify(E.Events_Receive_ShowLotteryState, false);
         Notify(E.Events_Receive_OnReceiveCoinBtnHide);
@@ -219,7 +219,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job13_BonusDogsEntranceAndCollectPopup()
+    public void BonusDogsEntranceAndCollectPopup()
     {
         EventDispatcher.Notify(E.Events_Receive_OnBonusDogsEntrance, 3.5f);
         Assert.Equal("3.5", Game.BonusDogsEntranceValue_txt.text);
@@ -235,7 +235,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job14_WithdrawAndDailyTaskGuidesOpenAndATapEndsThem()
+    public void WithdrawAndDailyTaskGuidesOpenAndATapEndsThem()
     {
         Game.GetMoneyMono.GetMoneyBtn_rect.localPosition = Pos(200, -300);
         User.Instance.GuideType = ENGuideType.enGetMoney;
@@ -256,7 +256,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job15_WeakHandGuideShowsAtTheTileAfterItsDelay()
+    public void WeakHandGuideShowsAtTheTileAfterItsDelay()
     {
         LevelManager.Instance.Map.Tiles.AddRange(new[] { null, new Blocker { Position = Pos(30, 40) } });
         User.Instance.GuideType = ENGuideType.enWeak_Destory;
@@ -273,7 +273,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job16_DailyMissionBadgeShowsItsCountAndHidesAtZero()
+    public void DailyMissionBadgeShowsItsCountAndHidesAtZero()
     {
         EventDispatcher.Notify(E.Events_Receive_OnRefreshTaskCount, 3);
         Assert.True(Game.DailyMissionCorner_obj.activeSelf);
@@ -283,7 +283,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job17_BubbleIsAddedAndRaisedForItsGuide()
+    public void BubbleIsAddedAndRaisedForItsGuide()
     {
         EventDispatcher.Notify(E.Events_Receive_OnAddBubbleEvent, "bubble", 5);
         Assert.Equal("bubble", Game.BubbleRootMono.GetGuideBubbleTrans().GetComponent<UnityEngine.UI.Text>().text);
@@ -296,7 +296,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job18_LuckyBagShowsProgressOrTomorrowOrHides()
+    public void LuckyBagShowsProgressOrTomorrowOrHides()
     {
         User.Instance.LuckyBagData = new LuckyBagData { isShow = true, isShowProgress = true, currentLevel = 3, targetLevel = 10 };
         Notify(E.Events_Receive_OnLuckyBagEvent);
@@ -312,7 +312,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job19_SoundSettingsPanelAndSwitches()
+    public void SoundSettingsPanelAndSwitches()
     {
         Game.SoundGroup.SetActive(false);
         Game.SoundSetting.onClick.Invoke();
@@ -335,7 +335,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job20_RankSystemShowsRankOrOldLevelInfo()
+    public void RankSystemShowsRankOrOldLevelInfo()
     {
         for (int i = 0; i < 6; i++)
         {
@@ -356,7 +356,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job21_DailyChestEntryAndCorner()
+    public void DailyChestEntryAndCorner()
     {
         User.Instance.RefreshDailyChestData = new RefreshDailyChestData { enable = true, lastCount = 2 };
         Notify(E.Events_Receive_OnRefreshDailyChestEvent);
@@ -371,7 +371,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job22_SubPanelsShowWhatTheirEventsBring()
+    public void SubPanelsShowWhatTheirEventsBring()
     {
         Game.LimitTimeActMono.Icon_obj.SetActive(false);
         Game.RedPackageMono.UpgradeRedPacket_obj.SetActive(false);
@@ -397,7 +397,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job23_GestureHandShowsAtItsTargetAndHidesByType()
+    public void GestureHandShowsAtItsTargetAndHidesByType()
     {
         User.Instance.ShowGestureGuidanceEventData = new ShowGestureGuidanceEventData { type = (int)GestureGuidanceEnum.Box };
         Notify(E.Events_Receive_OnShowGestureGuidanceEvent);
@@ -421,7 +421,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job24_GuidesRaiseAndRestoreThePiggyAndGetMoneyPanels()
+    public void GuidesRaiseAndRestoreThePiggyAndGetMoneyPanels()
     {
         Notify(E.Events_Receive_OnShowStorageRewardGuide);
         Assert.Equal("UI", Game.PiggyRoot.RootCanvas.sortingLayerName);
@@ -438,7 +438,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job25_CoinCardsArriveAndFlyToTheirSlot()
+    public void CoinCardsArriveAndFlyToTheirSlot()
     {
         AndroidJavaClass.Answers["IsCoinCardEnable"] = true;
         AndroidJavaClass.Answers["GetCurrentCoinCardCount"] = 4;
@@ -456,7 +456,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job26_BubbleFragmentsFlyToTheCounterAndGoBackToThePool()
+    public void BubbleFragmentsFlyToTheCounterAndGoBackToThePool()
     {
         List<int> done = new List<int>();
         EventDispatcher.AddListener<int, bool>(E.Events_OnFragmentsCollectAniDone, (count, couldGet) => done.Add(count));
@@ -473,7 +473,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job27_GameSoundSetsTheVolume()
+    public void GameSoundSetsTheVolume()
     {
         User.Instance.SetGameSoundEnableEventData = new SetGameSoundEnableEventData { enable = false };
         Notify(E.Events_Receive_OnSetGameSoundEnableEvent);
@@ -484,7 +484,7 @@ public class JobTests : ScreenTest
     }
 
     [Fact]
-    public void Job28_CloseTakesEveryListenerAndTapOff()
+    public void CloseTakesEveryListenerAndTapOff()
     {
         Notify(E.Events_EnterGame);
         Game.CloseUI();
